@@ -59,7 +59,7 @@ namespace BlazorAppWasm2.Controls
 
             builder.OpenComponent<ToolbarButton>(28);
             builder.AddAttribute(29, "IconName", "freehand");
-            builder.AddAttribute(30, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, SwitchToDraw));
+            builder.AddAttribute(30, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, SwitchToFreeHand));
             builder.AddAttribute(31, "IsChecked", dm?.FreeHandTool.IsActive ?? false);
             builder.AddAttribute(32, "IsEnabled", dm != null);
             builder.AddAttribute(33, "Tooltip", "Freehand draw");
@@ -202,7 +202,7 @@ namespace BlazorAppWasm2.Controls
             if (((DesignerModelBase<DocumentModel>)Env.MainModel).DocumentModel != null)
                 ((DesignerModelBase<DocumentModel>)Env.MainModel).DocumentModel.RecognizeTool.IsActive = true;
         }
-        private void SwitchToDraw()
+        private void SwitchToFreeHand()
         {
             if (((DesignerModelBase<DocumentModel>)Env.MainModel).DocumentModel != null)
                 ((DesignerModelBase<DocumentModel>)Env.MainModel).DocumentModel.FreeHandTool.IsActive = true;
